@@ -96,8 +96,8 @@ namespace TuberankModels
             }
 
             /// <summary>
-            /// Returns an empty FavHashTag with ID 0 when no row matches or when any error occurs,
-            /// because the exception is swallowed; callers cannot tell the two apart.
+            /// Returns an empty FavHashTag with ID 0 when no row matches; a database error is
+            /// rethrown to the caller.
             /// </summary>
             public static FavHashTag GetTag(int id)
             {
@@ -129,7 +129,7 @@ namespace TuberankModels
                 }
                 catch (Exception)
                 {
-
+                    throw;
                 }
                 return t;
 

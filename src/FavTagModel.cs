@@ -91,8 +91,8 @@ namespace TuberankModels
         }
 
         /// <summary>
-        /// When no row matches, or when an exception is swallowed, it returns a FavTag with ID 0
-        /// and a null Tag rather than null.
+        /// When no row matches, it returns a FavTag with ID 0 and a null Tag rather than null;
+        /// a database error is rethrown to the caller.
         /// </summary>
         public static FavTag GetTag(int id)
             {
@@ -122,7 +122,7 @@ namespace TuberankModels
                 }
                 catch (Exception)
                 {
-
+                    throw;
                 }
                 return t;
 
