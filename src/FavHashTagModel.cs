@@ -151,7 +151,7 @@ namespace TuberankModels
             public static void Delete(int id)
             {
 
-                var s = DBManager.ExecuteNonQuery("DELETE FROM favhashtag WHERE id = @id;", new Dictionary<string, object>()
+                DBManager.ExecuteNonQuery("DELETE FROM favhashtag WHERE id = @id;", new Dictionary<string, object>()
                 {
                     { "id", id }
                 });

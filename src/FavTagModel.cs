@@ -144,7 +144,7 @@ namespace TuberankModels
             public static void Delete(int id)
             {
 
-                var s = DBManager.ExecuteNonQuery("DELETE FROM favtag WHERE id = @id;", new Dictionary<string, object>()
+                DBManager.ExecuteNonQuery("DELETE FROM favtag WHERE id = @id;", new Dictionary<string, object>()
                 {
                     { "id", id }
                 });
@@ -158,7 +158,7 @@ namespace TuberankModels
             public static void DeleteGroupTag(int groupid)
             {
 
-                var s = DBManager.ExecuteNonQuery("DELETE FROM favtag WHERE groupid = @groupid;", new Dictionary<string, object>()
+                DBManager.ExecuteNonQuery("DELETE FROM favtag WHERE groupid = @groupid;", new Dictionary<string, object>()
                 {
                     { "groupid", groupid }
                 });

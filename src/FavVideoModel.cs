@@ -171,7 +171,7 @@ namespace TuberankModels
         public static void Delete(int id)
         {
 
-            var s = DBManager.ExecuteNonQuery("DELETE FROM favvideo WHERE id = @id;",  new Dictionary<string, object>()
+            DBManager.ExecuteNonQuery("DELETE FROM favvideo WHERE id = @id;",  new Dictionary<string, object>()
                 {
                     { "id", id }
                 } );
@@ -181,7 +181,7 @@ namespace TuberankModels
         public static void DeleteGroupVideo(int groupid)
         {
 
-            var s = DBManager.ExecuteNonQuery("DELETE FROM favvideo WHERE groupid=@groupid;", new Dictionary<string, object>()
+            DBManager.ExecuteNonQuery("DELETE FROM favvideo WHERE groupid=@groupid;", new Dictionary<string, object>()
                 {
                   { "groupid",groupid }
                 });
@@ -194,7 +194,7 @@ namespace TuberankModels
         public static void Delete(string videoid, int groupid)
         {
 
-            var s = DBManager.ExecuteNonQuery("DELETE FROM favvideo WHERE videoid=@videoid AND groupid=@groupid;", new Dictionary<string, object>()
+            DBManager.ExecuteNonQuery("DELETE FROM favvideo WHERE videoid=@videoid AND groupid=@groupid;", new Dictionary<string, object>()
                 {
                     { "videoid", videoid },
                       { "groupid",groupid }
