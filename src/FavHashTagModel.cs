@@ -97,39 +97,30 @@ namespace TuberankModels
 
             /// <summary>
             /// Returns an empty FavHashTag with ID 0 when no row matches; a database error is
-            /// rethrown to the caller.
+            /// passed on to the caller.
             /// </summary>
             public static FavHashTag GetTag(int id)
             {
                 string sql = "SELECT * FROM favhashtag WHERE id=@id";
                 var t = new FavHashTag();
-                try
+                using (SQLiteConnection conn = DBManager.GetConnection())
                 {
-
-                    using (SQLiteConnection conn = DBManager.GetConnection())
+                    SQLiteCommand cmd = new SQLiteCommand(sql, conn);
+                    cmd.Parameters.AddWithValue("id", id);
+                    using (SQLiteDataReader rdr = cmd.ExecuteReader())
                     {
-                        SQLiteCommand cmd = new SQLiteCommand(sql, conn);
-                        cmd.Parameters.AddWithValue("id", id);
-                        using (SQLiteDataReader rdr = cmd.ExecuteReader())
+                        if (rdr.HasRows)
                         {
-                            if (rdr.HasRows)
+                            // The id is the key, so at most one row is read; if more came back
+                            // the last one would win.
+                            while (rdr.Read())
                             {
-                                // The id is the key, so at most one row is read; if more came back
-                                // the last one would win.
-                                while (rdr.Read())
-                                {
-                                    t = Get(rdr);
+                                t = Get(rdr);
 
-                                }
                             }
                         }
-                        conn.Close();
                     }
-
-                }
-                catch (Exception)
-                {
-                    throw;
+                    conn.Close();
                 }
                 return t;
 

@@ -92,37 +92,28 @@ namespace TuberankModels
 
         /// <summary>
         /// When no row matches, it returns a FavTag with ID 0 and a null Tag rather than null;
-        /// a database error is rethrown to the caller.
+        /// a database error is passed on to the caller.
         /// </summary>
         public static FavTag GetTag(int id)
             {
                 string sql = "SELECT * FROM favtag WHERE id=@id";
                 var t = new FavTag();
-                try
+                using (SQLiteConnection conn = DBManager.GetConnection())
                 {
-
-                    using (SQLiteConnection conn = DBManager.GetConnection())
+                    SQLiteCommand cmd = new SQLiteCommand(sql, conn);
+                    cmd.Parameters.AddWithValue("id", id);
+                    using (SQLiteDataReader rdr = cmd.ExecuteReader())
                     {
-                        SQLiteCommand cmd = new SQLiteCommand(sql, conn);
-                        cmd.Parameters.AddWithValue("id", id);
-                        using (SQLiteDataReader rdr = cmd.ExecuteReader())
+                        if (rdr.HasRows)
                         {
-                            if (rdr.HasRows)
+                            while (rdr.Read())
                             {
-                                while (rdr.Read())
-                                {
-                                    t = Get(rdr);
+                                t = Get(rdr);
 
-                                }
                             }
                         }
-                        conn.Close();
                     }
-
-                }
-                catch (Exception)
-                {
-                    throw;
+                    conn.Close();
                 }
                 return t;
 
